@@ -3,12 +3,14 @@ using CyleMex.Controls;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
+using PropertyChanged;
 
 namespace CyleMex.Blackbox {
     public partial class ChartControl : UserControl {
@@ -390,6 +392,43 @@ namespace CyleMex.Blackbox {
             chartDigital.SetPointProperty(locationX, pointRange, divWidth);
             chartDigital.SetValueProperty(areaYMax, divHeight);
             chartDigital.Refresh(digitalChannels.Values, historyVisiable);
+        }
+
+        /// <summary>
+        /// 滚动、刷新操作时的区域刷新
+        /// </summary>
+        /// <param name="pointPositionMin">横向起始位置</param>
+        /// <param name="valuePositionMax">纵向最大位置</param>
+        private void RefreshArea(out double pointPositionMin, out double valuePositionMax) {
+            double maxHeight = chartAnalog.ActualHeight - 1;
+            double maxWidth = chartAnalog.ActualWidth;
+            // 计算相关属性的刻度数
+            double valuePositionMax2, valuePositionMin2, pointPositionMax2, pointPositionMin2;
+            CaculateAreaSize(analogChannels.Values, divHeight, pointRange, divWidth, maxHeight, maxWidth, out valuePositionMax2, out valuePositionMin2, out pointPositionMax2, out pointPositionMin2);
+
+            // 横向滚动条刷新，位置保持在数据区域内
+            hScroll.ViewportSize = maxWidth;
+            hScroll.Maximum = pointPositionMax2 - pointPositionMin2 - maxWidth;
+            locationX = Math.Max(0, Math.Min(locationX, hScroll.Maximum));
+            isScrollHang = true;
+            hScroll.Value = locationX;
+            isScrollHang = false;
+
+            pointPositionMin = locationX;
+
+            // 纵向滚动条刷新
+            vScroll.ViewportSize = maxHeight;
+            vScroll.Maximum = valuePositionMax2 - valuePositionMin2 - maxHeight;
+            locationY = Math.Max(0, Math.Min(locationY, vScroll.Maximum));
+
+            lastAreaYMax = valuePositionMax2;
+            lastAreaYMin = valuePositionMin2;
+
+            isScrollHang = true;
+            vScroll.Value = locationY;
+            isScrollHang = false;
+
+            valuePositionMax = valuePositionMax2 - locationY;
         }
 
         /// <summary>
@@ -1288,6 +1327,39 @@ namespace CyleMex.Blackbox {
         }
 
         /// <summary>
+        /// 放大到框选区域
+        /// </summary>
+        /// <param name="selection">框选区域</param>
+        /// <param name="plot">绘图区域</param>
+        private void ZoomIn(Rect selection, Rect plot) {
+            zoomActive = false;
+            if (selection.Width <= 0 || selection.Height <= 0) {
+                return;
+            }
+            ZoomProperty zp = new ZoomProperty();
+            zp.LocationX = locationX;
+            zp.LocationY = locationY;
+            zp.PointRange = pointRange;
+            foreach (var kv in analogChannels) {
+                zp.ValueRanges[kv.Key] = kv.Value.Range;
+            }
+            zoomHistory.Push(zp);
+
+            xZoomRate = plot.Width / selection.Width;
+            yZoomRate = plot.Height / selection.Height;
+            zoomStartPoint = GetX(selection.Left);
+            // 框选区域顶部在新量程下的纵向位置
+            zoomStartValueLocation = (lastAreaYMax - locationY - selection.Top) * yZoomRate;
+            SetPointRange(pointRange / xZoomRate);
+            foreach (var channel in analogChannels.Values) {
+                channel.Range /= yZoomRate;
+            }
+            SetScaleChannel(scaleChannelIndex);
+            Refresh(ChartRefreshOperation.Zoom);
+            ZoomChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
         /// 框选缩放区域
         /// </summary>
         /// <param name="start">起始点</param>
@@ -1432,6 +1504,22 @@ namespace CyleMex.Blackbox {
         }
 
         /// <summary>
+        /// 计算数据区域的大小（像素），不小于绘图区
+        /// </summary>
+        /// <param name="maxHeight">绘图区高度</param>
+        /// <param name="maxWidth">绘图区宽度</param>
+        private void CaculateAreaSize(IEnumerable<ChartChannel> channels, double divHeight, double pointRange, double divWidth, double maxHeight, double maxWidth, out double valuePositionMax, out double valuePositionMin, out double pointPositionMax, out double pointPositionMin) {
+            GetValuePositionRange(channels, divHeight, out valuePositionMax, out valuePositionMin);
+            GetPointPositionRange(channels, pointRange, divWidth, out pointPositionMax, out pointPositionMin);
+            if (valuePositionMax - valuePositionMin < maxHeight) {
+                valuePositionMin = valuePositionMax - maxHeight;
+            }
+            if (pointPositionMax - pointPositionMin < maxWidth) {
+                pointPositionMax = pointPositionMin + maxWidth;
+            }
+        }
+
+        /// <summary>
         /// 获取所有通道的时间坐标范围
         /// </summary>
         /// <param name="channels">通道</param>
@@ -1452,5 +1540,34 @@ namespace CyleMex.Blackbox {
             pointPositionMax = max * divWidth / pointRange;
         }
         #endregion
+    }
+
+    /// <summary>
+    /// 开关量通道标签
+    /// </summary>
+    [AddINotifyPropertyChangedInterface]
+    public class TagItem : INotifyPropertyChanged {
+        public Brush Brush { get; set; }
+        public int Value { get; set; }      // 开关量通道序号
+        public Visibility Visibility { get; set; }
+        public double Offset { get; set; }  // 标签纵向位置
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    /// <summary>
+    /// 图例项，鼠标跟踪时显示通道名称和数值
+    /// </summary>
+    [AddINotifyPropertyChangedInterface]
+    public class LegendItem : INotifyPropertyChanged {
+        public LegendItem(int index, string name) {
+            Index = index;
+            Name = name;
+            Brush = Brushes.Black;
+        }
+        public int Index { get; }
+        public string Name { get; set; }
+        public Brush Brush { get; set; }
+        public double Value { get; set; }
+        public event PropertyChangedEventHandler PropertyChanged;
     }
 }

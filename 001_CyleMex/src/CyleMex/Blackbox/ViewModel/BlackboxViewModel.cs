@@ -152,7 +152,7 @@ namespace CyleMex.Blackbox.ViewModel
                 {
                     bitCount = 16;
 
-                    for (int bit = 0; bit <= bitCount; bit++)
+                    for (int bit = 0; bit < bitCount; bit++)
                     {
                         DigitalChannelSources.Add(new BitChannelSource(
                             channel.Number,

@@ -1,4 +1,3 @@
-using CyleMex.Blackbox.Properties;
 using PropertyChanged;
 using System.ComponentModel;
 
