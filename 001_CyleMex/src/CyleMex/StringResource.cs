@@ -44,6 +44,36 @@ namespace CyleMex
 
         public static string TriggerEdgeText { get; } = "Trigger edge";
 
+        public static string UndefinedText { get; } = "Undefined";
+
+        public static string AxisText { get; } = "Axis";
+
+        public static string ChannelSetupTabText { get; } = "Channels";
+
+        public static string HistorySampleText { get; } = "History";
+
+        public static string OverlapScopeText { get; } = "Overlap";
+
+        public static string ClearText { get; } = "Clear";
+
+        public static string DeleteText { get; } = "Delete";
+
+        public static string SampleText { get; } = "Sample";
+
+        public static string ResetSampleSetupText { get; } = "Reset";
+
+        public static string KeepChannelScaleText { get; } = "Keep current scale";
+
+        public static string SampleConfiguration { get; } = "Sample configuration";
+
+        public static string QuickConfigText { get; } = "Quick configuration";
+
+        public static string Settings { get; } = "Settings";
+
+        public static string Comment { get; } = "Comment";
+
+        public static string RemarkText { get; } = "Remark";
+
         public static string[] TriggerSources { get; } = { "None", "Analog channel 1", "Analog channel 2", "Digital channel 1", "Digital channel 2" };
 
         public static string[] TriggerEdges { get; } = { "Rising edge", "Falling edge", "Both edges" };

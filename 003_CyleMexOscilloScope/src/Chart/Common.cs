@@ -5,6 +5,15 @@ using System.Windows;
 namespace CyleMex.OscilloScope.Chart
 {
     /// <summary>
+    /// The direction of a zoom change.
+    /// </summary>
+    public enum Direction
+    {
+        ZoomIn,
+        ZoomOut
+    }
+
+    /// <summary>
     /// Chart zoom state sent along with a zoom change.
     /// </summary>
     public class ZoomProperty

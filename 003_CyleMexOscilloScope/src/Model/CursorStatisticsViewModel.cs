@@ -1,3 +1,4 @@
+using CyleMex.Blackbox;
 using CyleMex.OscilloScope.Chart;
 using System;
 using System.Collections.Generic;
@@ -733,7 +734,7 @@ namespace CyleMex.OscilloScope.Model
             // avoids a loop between the chart and the view model.
             if (IsUIChanged)
             {
-                this.Chart?.SetT1(T1Position, true);
+                this.Chart?.SetT1(T1Position);
             }
         }
 
@@ -745,7 +746,7 @@ namespace CyleMex.OscilloScope.Model
         {
             if (IsUIChanged)
             {
-                this.Chart?.SetT2(T2Position, true);
+                this.Chart?.SetT2(T2Position);
             }
         }
 
@@ -757,7 +758,7 @@ namespace CyleMex.OscilloScope.Model
         {
             if (IsUIChanged)
             {
-                this.Chart?.SetV1(V1Position, true);
+                this.Chart?.SetV1(V1Position);
             }
         }
 
@@ -769,7 +770,7 @@ namespace CyleMex.OscilloScope.Model
         {
             if (IsUIChanged)
             {
-                this.Chart?.SetV2(V2Position, true);
+                this.Chart?.SetV2(V2Position);
             }
         }
 

@@ -1,5 +1,5 @@
 using CyleMex.OscilloScope.Chart;
-using CyleMex.OscilloScope.ViewModel;
+using CyleMex.Blackbox;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -1,3 +1,5 @@
+using CyleMex.Blackbox;
+using CyleMex.Blackbox.ViewModel;
 using CyleMex.OscilloScope.Chart;
 using System;
 using System.Collections.Generic;
@@ -1576,7 +1578,7 @@ namespace CyleMex.OscilloScope.Model
                         {
                             // The chart series uses the channel's values as they are at the moment
                             // it is added.
-                            Chart.AddAnalogChannel(channelViewModel.Index, channelViewModel.Range, channelViewModel.Offset, StringToBrush(channelViewModel.Color), false);
+                            Chart.AddAnalogChannel(channelViewModel.Index, channelViewModel.Range, channelViewModel.Offset, StringToBrush(channelViewModel.Color));
                         }
                         break;
                     }
