@@ -18,6 +18,8 @@ namespace CyleMex.Blackbox
             int digitalChannelCount, IEnumerable<ChannelSource> digitalChannels)
         {
             InitializeComponent();
+            // Until its view model is built, the view binds to nothing of its host's.
+            DataContext = null;
             // ChartControl creates its adorners in its own Loaded handler, which runs before this
             // one; the view model turns the legend on, so it is built only then, and only once.
             chart.Loaded += (sender, e) =>
