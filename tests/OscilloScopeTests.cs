@@ -51,6 +51,23 @@ namespace CyleMex.Tests
             Assert.True(main.IsSampleConditionChanged);
         }
 
+        [Fact]
+        public void FrameHoldsASampleRunOfEachChannelWrittenAndGoesOnFromTheLastFrame()
+        {
+            var client = new DriveClient { IsConnected = true };
+            var main = CreateMain(client);
+            new AnalogChannelViewModel(main) { Index = 1, Axises = Axes }.SelectedChannelFunction =
+                new AnalogChannelFunction(3, "Speed command", "rpm", FunctionType.Analog, 0, 0);
+            new DigitalChannelViewModel(main) { Index = 2, Axises = Axes, SelectedChannelFunction = DigitalFunctions[0] };
+
+            var first = main.ScopeService.ReadFrame(0.125);
+            var second = main.ScopeService.ReadFrame(0.125);
+            Assert.Equal(new[] { (false, 2), (true, 1) }, first.Keys.OrderBy(k => k.IsAnalog));
+            Assert.All(first.Values, samples => Assert.Equal(DriveClient.FrameLength, samples.Count));
+            Assert.Equal(new[] { 0, 1 }, first[(false, 2)].Distinct().OrderBy(v => v));
+            Assert.NotEqual(first[(true, 1)], second[(true, 1)]);
+        }
+
         /// <summary>
         /// A screen whose drive reports a sampling period of 0, so that the sample rating stays as
         /// it is: a new one relabels the time ranges through the chart, which needs WPF.

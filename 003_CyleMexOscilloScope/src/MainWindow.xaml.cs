@@ -31,6 +31,7 @@ namespace CyleMex.OscilloScope
                 cursors = new CursorStatisticsViewModel(main.Chart) { VelocityChannelIndex = -1, ErrorChannelIndex = -1 };
                 cursorPanel.DataContext = cursors;
                 main.Chart.CursorChanged += OnCursorChanged;
+                main.FrameAdded += OnCursorChanged;
             };
         }
 
@@ -39,11 +40,17 @@ namespace CyleMex.OscilloScope
             cursors.IsUIChanged = false;
             cursors.UpdateCursorProperty();
             cursors.IsUIChanged = true;
+            cursors.UpdateStatistics(main.AnalogChannels, main.DigitalChannels);
             if (cursors.IsINPTimeCulEnable)
             {
                 cursors.SampleCycle = main.SampleModel.SelectedSampleRating;
                 cursors.CalculateINPTime();
             }
+        }
+
+        private void OnSample(object sender, RoutedEventArgs e)
+        {
+            main.Sample();
         }
 
         private void OnSaveSampleConfig(object sender, RoutedEventArgs e)

@@ -933,6 +933,47 @@ namespace CyleMex.OscilloScope.Model
         }
 
         /// <summary>
+        /// Fills the statistics with one item for each shown channel, holding its values at the
+        /// cursors in the newest capture.
+        /// </summary>
+        public void UpdateStatistics(IEnumerable<AnalogChannelViewModel> analogChannels, IEnumerable<DigitalChannelViewModel> digitalChannels)
+        {
+            // A cursor's sample number is its time over the time interval, as CalculateINPTime
+            // reads it.
+            var t1 = (int)(Chart.GetT1Value() / Chart.GetTimeInterval());
+            var t2 = (int)(Chart.GetT2Value() / Chart.GetTimeInterval());
+
+            AnalogData.Clear();
+            foreach (AnalogChannelViewModel channel in analogChannels.Where(c => c.IsSelected))
+            {
+                var item = new AnalogStatisticsViewModel { V1 = Chart.GetV1Value(channel.Index), V2 = Chart.GetV2Value(channel.Index) };
+                FillStatistics(item, channel.Index, channel.CurrentAxis, channel.SelectedChannelFunction?.Name, channel.Color, Chart.GetAnalogData(channel.Index, 0), t1, t2);
+                AnalogData.Add(item);
+            }
+
+            DigitalData.Clear();
+            foreach (DigitalChannelViewModel channel in digitalChannels.Where(c => c.IsSelected))
+            {
+                var item = new DigitalStatisticsViewModel();
+                FillStatistics(item, channel.Index, channel.CurrentAxis, channel.SelectedChannelFunction?.Name, channel.Color, Chart.GetDigitalData(channel.Index, 0), t1, t2);
+                DigitalData.Add(item);
+            }
+        }
+
+        //
+        // A cursor outside the capture reads 0.
+        //
+        private static void FillStatistics(DigitalStatisticsViewModel item, int index, int axis, string name, string color, List<int> data, int t1, int t2)
+        {
+            item.Index = index;
+            item.Axis = axis;
+            item.Name = name;
+            item.Brush = MainViewModel.StringToBrush(color);
+            item.T1 = t1 >= 0 && t1 < data.Count ? data[t1] : 0;
+            item.T2 = t2 >= 0 && t2 < data.Count ? data[t2] : 0;
+        }
+
+        /// <summary>
         /// the position of index20; used to culation INP time.
         /// </summary>
         private uint _iNPPosition = 20;

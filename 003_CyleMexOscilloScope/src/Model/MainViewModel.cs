@@ -1,5 +1,7 @@
 using CyleMex.Blackbox;
 using CyleMex.Blackbox.ViewModel;
+using CyleMex.Controls;
+using CyleMex.Drive;
 using CyleMex.OscilloScope.Chart;
 using System;
 using System.Collections.Generic;
@@ -78,6 +80,7 @@ namespace CyleMex.OscilloScope.Model
         private string remarkText;
         private SampleVersionViewModel sampleVersion;
         private ObservableCollection<AnalogChannelFunction> functions;
+        private DispatcherTimer sampleTimer;
         public static string MutexName { get; set; }
         [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
@@ -98,6 +101,10 @@ namespace CyleMex.OscilloScope.Model
             if (this.ChannelColorChanged == null) return;
             this.ChannelColorChanged(this, args);
         }
+        /// <summary>
+        /// Raised when a frame has gone onto the chart.
+        /// </summary>
+        public event EventHandler FrameAdded;
         #endregion
         #region Initialization
         public MainViewModel()
@@ -1355,7 +1362,9 @@ namespace CyleMex.OscilloScope.Model
         #region Behavior
         public void DeleteHistoryItem()
         {
-            for (Int32 index = 0; index < SampleHistory.Count; index++)
+            // The histories are removed from the oldest on, so the chart index of each one still to
+            // be removed stays as it is.
+            for (Int32 index = SampleHistory.Count - 1; index >= 0; index--)
             {
                 SampleHistoryViewModel his = SampleHistory[index];
                 if (his.Visible)
@@ -1370,9 +1379,6 @@ namespace CyleMex.OscilloScope.Model
 
                     Chart.RemoveHistoryVisiable(his.Index);
                     SampleHistory.Remove(his);
-                    // The item at this position was just removed, so the index is stepped back.
-                    // Without this, the item that slid into the slot would be skipped.
-                    index--;
                 }
             }
             // History indices are renumbered to 0..Count-1 after deletion. The chart is addressed
@@ -1389,6 +1395,59 @@ namespace CyleMex.OscilloScope.Model
             SampleHistory.Clear();
             Chart.Clear();
             Chart.Refresh();
+        }
+        /// <summary>
+        /// Takes one frame in SingleFrameWithHighPrecision mode. In Continuous mode frames follow
+        /// one another, a frame's time apart, until this is called again.
+        /// </summary>
+        public void Sample()
+        {
+            if (IsRunning)
+            {
+                sampleTimer.Stop();
+                IsRunning = false;
+                return;
+            }
+            IsRunning = true;
+            if (SampleModel.SelectedSampleMode == SampleMode.Continuous)
+            {
+                sampleTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(SampleModel.SelectedSampleRating * DriveClient.FrameLength) };
+                sampleTimer.Tick += (sender, e) => AddFrame();
+                sampleTimer.Start();
+            }
+            else
+            {
+                AddFrame();
+                IsRunning = false;
+            }
+        }
+        /// <summary>
+        /// Puts a frame from the drive onto the chart as its newest history, which the chart holds
+        /// at index 0.
+        /// </summary>
+        private void AddFrame()
+        {
+            foreach (var samples in ScopeService.ReadFrame(SampleModel.SelectedSampleRating))
+            {
+                Chart.AddPoints(samples.Key.Index, samples.Value, samples.Key.IsAnalog);
+            }
+            SampleHistory.Insert(0, new SampleHistoryViewModel(this));
+            // The chart drops its oldest history past HistoryCountMax, and so does the list.
+            if (SampleHistory.Count > ChartChannel.HistoryCountMax)
+            {
+                SampleHistory.RemoveAt(SampleHistory.Count - 1);
+            }
+            // Each history moved one place on the chart, so the chart is told again which of
+            // them are shown.
+            for (Int32 index = 0; index < SampleHistory.Count; index++)
+            {
+                SampleHistory[index].Index = index;
+                Chart.SetHistoryVisiable(index, SampleHistory[index].Visible);
+            }
+            SampleHistory[0].Visible = true;
+            // This hides the older histories without HistoryOverlap, and refreshes the chart.
+            OnHistoryOverlapChanged();
+            FrameAdded?.Invoke(this, EventArgs.Empty);
         }
         public void ResetSampleCondition()
         {

@@ -1,10 +1,12 @@
 using CyleMex.Drive;
 using System;
+using System.Collections.Generic;
 
 namespace CyleMex.OscilloScope.Model
 {
     /// <summary>
-    /// The scope's side of the drive connection: it writes the channel settings to the drive.
+    /// The scope's side of the drive connection: it writes the channel settings to the drive and
+    /// takes frames from it.
     /// </summary>
     public class OscilloScopeInternal
     {
@@ -34,6 +36,16 @@ namespace CyleMex.OscilloScope.Model
         public void SetChannel(DigitalChannelViewModel channel)
         {
             Client.WriteChannel(false, channel.Index, channel.CurrentAxis, channel.SelectedChannelFunction.Number);
+        }
+
+        /// <summary>
+        /// Takes a frame from the drive and hands back the samples of each channel, keyed by
+        /// whether it is analog and its index.
+        /// </summary>
+        /// <param name="samplingPeriod">The sampling period, in ms.</param>
+        public Dictionary<(bool IsAnalog, int Index), List<int>> ReadFrame(double samplingPeriod)
+        {
+            return Client.ReadFrame(samplingPeriod);
         }
     }
 }
