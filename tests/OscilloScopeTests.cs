@@ -134,6 +134,25 @@ namespace CyleMex.Tests
         }
 
         [Fact]
+        public void ConfigNamesStayInStepWithTheConfigsAddedRenamedAndDeleted()
+        {
+            var main = CreateScreen();
+            main.SampleConfigList = new ObservableCollection<SampleConfig> { SampleConfig.QuickConfig };
+            main.SampleConfigNames = new ObservableCollection<TextViewModel> { new TextViewModel(SampleConfig.QuickConfig.Name) };
+            var first = new SampleConfig { Name = "First" };
+            var second = new SampleConfig { Name = "Second" };
+            main.AddSampleConfig(first);
+            main.AddSampleConfig(second);
+
+            first.Name = "Renamed";
+            main.RefreshSampleConfigNames();
+            main.DeleteSampleConfig(second);
+            main.DeleteSampleConfig(new SampleConfig());
+            Assert.Equal(new[] { SampleConfig.QuickConfig.Name, "Renamed" }, main.SampleConfigNames.Select(n => n.Name));
+            Assert.Equal(new[] { SampleConfig.QuickConfig, first }, main.SampleConfigList);
+        }
+
+        [Fact]
         public void INPTimeRunsFromStandstillToStayingInPosition()
         {
             int[] velocities = { 9, 4, 0, 0, 0, 0, 0, 0 };

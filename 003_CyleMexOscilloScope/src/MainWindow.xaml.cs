@@ -1,6 +1,8 @@
 using CyleMex.Blackbox;
 using CyleMex.OscilloScope.Model;
+using System.Linq;
 using System.Windows;
+using System.Windows.Input;
 
 namespace CyleMex.OscilloScope
 {
@@ -18,6 +20,7 @@ namespace CyleMex.OscilloScope
             this.main = main;
             DataContext = main;
             chartHost.Content = main.Chart;
+            main.Chart.MouseWheel += OnChartMouseWheel;
             blackboxTab.Content = blackbox;
             velocityChannel.ItemsSource = main.AnalogChannels;
             errorChannel.ItemsSource = main.AnalogChannels;
@@ -56,6 +59,64 @@ namespace CyleMex.OscilloScope
         private void OnSaveSampleConfig(object sender, RoutedEventArgs e)
         {
             main.UpdateSampleConfig();
+        }
+
+        private void OnAddSampleConfig(object sender, RoutedEventArgs e)
+        {
+            // A new configuration has a slot for each channel, as the quick configuration has.
+            var config = new SampleConfig
+            {
+                Name = configName.Text,
+                AnalogConfig = SampleConfig.QuickConfig.AnalogConfig.Select(c => new ChannelConfig()).ToList(),
+                DigitalConfig = SampleConfig.QuickConfig.DigitalConfig.Select(c => new ChannelConfig()).ToList()
+            };
+            main.SaveSampleConfigViewModel(config);
+            main.AddSampleConfig(config);
+            SaveSampleConfigList();
+        }
+
+        private void OnRenameSampleConfig(object sender, RoutedEventArgs e)
+        {
+            main.SampleConfigList[main.SelectedSampleConfigIndex].Name = configName.Text;
+            main.RefreshSampleConfigNames();
+            SaveSampleConfigList();
+        }
+
+        private void OnDeleteSampleConfig(object sender, RoutedEventArgs e)
+        {
+            // The quick configuration at index 0 stays, since the view model relies on its place.
+            if (main.SelectedSampleConfigIndex <= 0)
+            {
+                return;
+            }
+            main.DeleteSampleConfig(main.SampleConfigList[main.SelectedSampleConfigIndex]);
+            main.SelectedSampleConfigIndex = 0;
+            SaveSampleConfigList();
+        }
+
+        private void SaveSampleConfigList()
+        {
+            main.ConfigManager.Save(main.SampleConfigList, main.Info.DriverSeries, main.Info.BusType);
+        }
+
+        /// <summary>
+        /// The chart leaves the wheel with Control, Alt and Control+Shift to its host: one step a
+        /// notch, in the wheel's direction.
+        /// </summary>
+        private void OnChartMouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            switch (Keyboard.Modifiers)
+            {
+                case ModifierKeys.Control:
+                    main.ScrollAnalogRange(e.Delta / 120);
+                    break;
+                case ModifierKeys.Alt:
+                    main.ScrollPointRange(e.Delta / 120);
+                    break;
+                case ModifierKeys.Control | ModifierKeys.Shift:
+                    main.ScrollAnalogChannel(e.Delta / 120);
+                    break;
+            }
         }
 
         private void OnResetSampleCondition(object sender, RoutedEventArgs e)

@@ -3,6 +3,7 @@ using CyleMex.Blackbox.ViewModel;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace CyleMex.Blackbox
 {
@@ -39,6 +40,26 @@ namespace CyleMex.Blackbox
             bool visiable = cursorCheck.IsChecked == true;
             chart.SetTimeCursorVisiable(visiable);
             chart.SetValueCursorVisiable(visiable);
+        }
+
+        /// <summary>
+        /// The chart leaves the wheel with Control, Alt and Control+Shift to its host: one step a
+        /// notch, in the wheel's direction.
+        /// </summary>
+        private void OnChartMouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            switch (Keyboard.Modifiers)
+            {
+                case ModifierKeys.Control:
+                    viewModel.ScrollAnalogRange(e.Delta / 120);
+                    break;
+                case ModifierKeys.Alt:
+                    viewModel.ScrollPointRange(e.Delta / 120);
+                    break;
+                case ModifierKeys.Control | ModifierKeys.Shift:
+                    viewModel.ScrollAnalogChannel(e.Delta / 120);
+                    break;
+            }
         }
     }
 }
