@@ -150,6 +150,7 @@ namespace CyleMex.Blackbox {
         /// </summary>
         public void ClearDigitalChannel() {
             digitalChannels.Clear();
+            tags.Clear();
         }
 
         /// <summary>
