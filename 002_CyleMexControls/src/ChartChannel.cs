@@ -67,7 +67,7 @@ namespace CyleMex.Controls
         }
 
         /// <summary>
-        /// Shared by all channels; changing it does not trim histories that are already longer.
+        /// Shared by all channels; histories that are already longer are trimmed by the next AddPoints.
         /// </summary>
         public static int HistoryCountMax { get; set; } = 10;
 
@@ -84,11 +84,11 @@ namespace CyleMex.Controls
 
         public void AddPoints(List<int> values)
         {
-            // When full, the oldest entry is dropped before the new list is inserted at index 0,
+            // When full, the oldest entries are dropped before the new list is inserted at index 0,
             // shifting all others up by one.
-            if (this.dataCache.Count == ChartChannel.HistoryCountMax)
+            while (this.dataCache.Count >= ChartChannel.HistoryCountMax)
             {
-                this.dataCache.RemoveAt(ChartChannel.HistoryCountMax - 1);
+                this.dataCache.RemoveAt(this.dataCache.Count - 1);
             }
             // The list is stored as given, not copied, so later changes by the caller show in the
             // chart.

@@ -179,6 +179,8 @@ namespace CyleMex.Controls
         /// </summary>
         private void DrawGridLine(DrawingContext context, double pointPositionMin, double divWidth, double valuePositionMax, double divHeight)
         {
+            // Without a positive spacing the lines would never advance; no grid is drawn.
+            if (divWidth <= 0.0 || divHeight <= 0.0) return;
             Pen pen = new Pen(Brushes.LightGray, 1);
             Pen dashPen = new Pen(Brushes.LightGray, 1);
             dashPen.DashStyle = new DashStyle(new double[] { 2, 2 }, 0);
@@ -558,15 +560,15 @@ namespace CyleMex.Controls
                 }
                 else
                 {
-                    posX = w;
-                    posY = posX * k + b;
-                    if (posY <= h)
-                    {
-                        points.Add(new Point(posX, posY));
-                    }
                     posY = h;
                     posX = (posY - b) / k;
                     if (posX <= w)
+                    {
+                        points.Add(new Point(posX, posY));
+                    }
+                    posX = w;
+                    posY = posX * k + b;
+                    if (posY <= h)
                     {
                         points.Add(new Point(posX, posY));
                     }
@@ -602,10 +604,12 @@ namespace CyleMex.Controls
 
                 posX = w;
                 posY = posX * k + b;
-                if (posY <= h)
+                if (posY > h)
                 {
-                    points.Add(new Point(posX, posY));
+                    posY = h;
+                    posX = (posY - b) / k;
                 }
+                points.Add(new Point(posX, posY));
             }
             else if ((lY >= 0.0) && (lY <= h))
             {
@@ -652,12 +656,12 @@ namespace CyleMex.Controls
             {
                 lX = startPointIndex / pointRange * divWidth - pointPositionMin;
                 // Y is measured down from the top: larger values plot higher.
-                lY = valuePositionMax - (channel.GetHistoryValue(historyIndex, startPointIndex) + offset) / valueRange * divHeight;
+                lY = valuePositionMax - ((isSigned ? channel.GetHistoryValue(historyIndex, startPointIndex) : (uint)(long)channel.GetHistoryValue(historyIndex, startPointIndex)) + offset) / valueRange * divHeight;
             }
             else if (startPointIndex < channel.GetHistoryCount(historyIndex))
             {
                 lX = (startPointIndex - 1) / pointRange * divWidth - pointPositionMin;
-                lY = valuePositionMax - (channel.GetHistoryValue(historyIndex, startPointIndex - 1) + offset) / valueRange * divHeight;
+                lY = valuePositionMax - ((isSigned ? channel.GetHistoryValue(historyIndex, startPointIndex - 1) : (uint)(long)channel.GetHistoryValue(historyIndex, startPointIndex - 1)) + offset) / valueRange * divHeight;
             }
 
             for (int i = startPointIndex; i < channel.GetHistoryCount(historyIndex); i++)
@@ -673,7 +677,7 @@ namespace CyleMex.Controls
                 {
                     // Unsigned display reinterprets the value as uint, so negative stored values
                     // plot as large positives.
-                    temp = (uint)channel.GetHistoryValue(historyIndex, i);
+                    temp = (uint)(long)channel.GetHistoryValue(historyIndex, i);
                 }
                 
                 double y = valuePositionMax - (temp + offset) / valueRange * divHeight;

@@ -34,16 +34,19 @@ namespace CyleMex.Controls
         {
             base.OnApplyTemplate();
             editableTextBox = GetTemplateChild("PART_EditableTextBox") as TextBox;
-            // Needs an editable template; without PART_EditableTextBox this call throws.
-            editableTextBox.PreviewTextInput += new TextCompositionEventHandler(OnTextBoxPreviewTextInput);
+            // Only an editable template has PART_EditableTextBox; without it there is no text to check.
+            if (editableTextBox != null)
+            {
+                editableTextBox.PreviewTextInput += new TextCompositionEventHandler(OnTextBoxPreviewTextInput);
+            }
         }
 
         private void OnTextBoxPreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             TextBox tb = sender as TextBox;
-            // Builds the text as it would look after the insert; selected text that would be
-            // replaced is not removed first.
-            string text = tb.Text.Substring(0, tb.SelectionStart) + e.Text + tb.Text.Substring(tb.SelectionStart);
+            // Builds the text as it would look after the insert, the typed text replacing the
+            // selected text.
+            string text = tb.Text.Substring(0, tb.SelectionStart) + e.Text + tb.Text.Substring(tb.SelectionStart + tb.SelectionLength);
             if (string.IsNullOrEmpty(text))
             {
                 tb.Text = "0";
