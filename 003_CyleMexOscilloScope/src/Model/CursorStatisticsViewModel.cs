@@ -877,8 +877,8 @@ namespace CyleMex.OscilloScope.Model
             }
 
             // The result is a count of samples and is turned into time by multiplying by
-            // SampleCycle. The (ushort) cast wraps any size above 65535.
-            INPTime = Interop.CalculateINPTime(vels, ers, INPPosition, (ushort)size) * this.SampleCycle;
+            // SampleCycle.
+            INPTime = Interop.CalculateINPTime(vels, ers, INPPosition, size) * this.SampleCycle;
             // A negative result means no in-position point was found between the cursors, and the
             // message asks the user to move the cursors or change the range.
             if (INPTime < 0)

@@ -14,7 +14,7 @@ namespace CyleMex.OscilloScope.Model
         /// <param name="inpPosition">The in-position band.</param>
         /// <param name="size">The number of samples in the span.</param>
         /// <returns>The time in samples; -1 when the velocity never reaches 0 or the error does not stay within the band.</returns>
-        public static int CalculateINPTime(int[] velocities, int[] errors, uint inpPosition, ushort size)
+        public static int CalculateINPTime(int[] velocities, int[] errors, uint inpPosition, int size)
         {
             int stop = -1;
             for (int i = 0; i < size; i++)
