@@ -17,7 +17,7 @@ namespace CyleMex.OscilloScope.DataBase
         /// had a trigger set can be told apart from a real selection.
         /// </summary>
         public TriggerInfo() 
-            : this(0, new TriggerSource(-1, StringResource.UndefinedText), new TriggerSource(-1, StringResource.UndefinedText), new TriggerMode(-1, StringResource.UndefinedText), (ushort)0)
+            : this(0, new TriggerSource(-1, StringResource.UndefinedText), new TriggerSource(-1, StringResource.UndefinedText), new TriggerMode(-1, StringResource.UndefinedText), 0)
         {
         }
 
@@ -109,7 +109,7 @@ namespace CyleMex.OscilloScope.DataBase
         public static SampleInfo ToSampleInfo(this AnalogChannelViewModel model)
         {
             return new SampleInfo(model.Index, model.CurrentAxis, model.Is32Bit,
-                (int)model.SelectedChannelFunction.Number, model.SelectedChannelFunction.Name, model.SelectedChannelFunction.ShowClass, model.SelectedChannelFunction.FuntionType, model.SelectedChannelFunction.Scale);
+                model.SelectedChannelFunction.Number, model.SelectedChannelFunction.Name, model.SelectedChannelFunction.ShowClass, model.SelectedChannelFunction.FuntionType, model.SelectedChannelFunction.Scale);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace CyleMex.OscilloScope.DataBase
         public static SampleInfo ToSampleInfo(this DigitalChannelViewModel model)
         {
             return new SampleInfo(model.Index, model.CurrentAxis, false,
-                (int)model.SelectedChannelFunction.Number, model.SelectedChannelFunction.Name, "", model.SelectedChannelFunction.FuntionType, 0);
+                model.SelectedChannelFunction.Number, model.SelectedChannelFunction.Name, "", model.SelectedChannelFunction.FuntionType, 0);
         }
 
         public static TriggerInfo ToTriggerInfo(this TriggerViewModel model)

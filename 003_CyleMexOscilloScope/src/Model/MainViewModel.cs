@@ -1890,7 +1890,7 @@ namespace CyleMex.OscilloScope.Model
             }
             else
             {
-                selectedSampleRating = this.SampleModel.SampleRatings[(int)config.SampleInteval];
+                selectedSampleRating = this.SampleModel.SampleRatings[config.SampleInteval];
             }
             this.SampleModel.SelectedSampleRating = selectedSampleRating;
 

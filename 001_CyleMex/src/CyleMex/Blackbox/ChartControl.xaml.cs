@@ -388,7 +388,7 @@ namespace CyleMex.Blackbox {
             areaYMax = digitalChannels.Count * divHeight + 5; //开关量显示区域显示在模拟量之下，上面加5是为了留一定的空隙
             for (int i = 0; i < tags.Count; ++i) {
                 tags[i].Visibility = Visibility.Visible;
-                tags[i].Offset = areaYMax - digitalChannels[(int)tags[i].Value].Offset / digitalChannels[(int)tags[i].Value].Range * GetDivHeight() - 8;
+                tags[i].Offset = areaYMax - digitalChannels[tags[i].Value].Offset / digitalChannels[tags[i].Value].Range * GetDivHeight() - 8;
             }
             chartDigital.SetPointProperty(locationX, pointRange, divWidth);
             chartDigital.SetValueProperty(areaYMax, divHeight);

@@ -245,7 +245,7 @@ namespace CyleMex.Blackbox.ViewModel
             for (int i = 0; i < pointRangeArray.Length; i++)
             {
                 PointRangeCollection.Add(new ValueNameViewModel<double>(
-                    (double)pointRangeArray[i],
+                    pointRangeArray[i],
                     GetStringWithUnit(pointRangeArray[i], cycle)
                     ));
             }
