@@ -31,7 +31,6 @@ namespace CyleMex.Controls
             if (divWidth == 0.0) return;
             if (brush == null) throw new ArgumentNullException("brush");
 
-            double actualHeight = this.ActualHeight;
             double actualWidth = this.ActualWidth;
 
             if (actualWidth == 0.0) return;

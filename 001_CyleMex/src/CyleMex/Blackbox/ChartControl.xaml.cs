@@ -124,8 +124,7 @@ namespace CyleMex.Blackbox {
                 analogChannels[index].Offset = offset;
                 analogChannels[index].Brush = brush;
             } else {// 否则创建新的通道
-                ChartChannel chart = new ChartChannel(index, range, offset, brush, false, 0);
-                analogChannels[index] = chart;
+                analogChannels[index] = new ChartChannel(index, range, offset, brush, false, 0);
             }
         }
         /// <summary>
@@ -629,7 +628,6 @@ namespace CyleMex.Blackbox {
             GetPointPositionRange(digitalChannels.Values, pointRange, divWidth, out valuePositionMax2, out valuePositionMin2);
 
             double valuePositionMax3 = Math.Max(valuePositionMax, valuePositionMax2);
-            double valuePositionMin3 = Math.Min(valuePositionMin, valuePositionMin2);
 
             return valuePositionMax3 - locationX > clickAdorner.ActualWidth ? clickAdorner.ActualWidth : valuePositionMax3 - locationX;
         }
@@ -1083,12 +1081,10 @@ namespace CyleMex.Blackbox {
         }
 
         private void OnMouseUp(object sender, MouseButtonEventArgs e) {
-            Point position = e.GetPosition(chartAnalog);
             EndZoom(e.ChangedButton);
         }
 
         private void OnMouseLeave(object sender, MouseEventArgs e) {
-            Point position = e.GetPosition(chartAnalog);
             EndZoom(MouseButton.Left);
             if (traceAdorner == null) {
                 return;
@@ -1163,7 +1159,6 @@ namespace CyleMex.Blackbox {
             GetPointPositionRange(analogChannels.Values, pointRange, divWidth, out valuePositionMax, out valuePositionMin);
             GetPointPositionRange(digitalChannels.Values, pointRange, divWidth, out valuePositionMax2, out valuePositionMin2);
             double valuePositionMax3 = Math.Max(valuePositionMax, valuePositionMax2);
-            double valuePositionMin3 = Math.Min(valuePositionMin, valuePositionMin2);
             if (point.X + locationX > valuePositionMax3) {
                 return;
             }
@@ -1240,7 +1235,6 @@ namespace CyleMex.Blackbox {
                     GetPointPositionRange(analogChannels.Values, pointRange, divWidth, out valuePositionMax, out valuePositionMin);
                     GetPointPositionRange(digitalChannels.Values, pointRange, divWidth, out valuePositionMax2, out valuePositionMin2);
                     double valuePositionMax3 = Math.Max(valuePositionMax, valuePositionMax2);
-                    double valuePositionMin3 = Math.Min(valuePositionMin, valuePositionMin2);
                     if (position.X + locationX > valuePositionMax3) {
                         return;
                     }
@@ -1256,7 +1250,6 @@ namespace CyleMex.Blackbox {
                     GetPointPositionRange(analogChannels.Values, pointRange, divWidth, out valuePositionMax, out valuePositionMin);
                     GetPointPositionRange(digitalChannels.Values, pointRange, divWidth, out valuePositionMax2, out valuePositionMin2);
                     double valuePositionMax3 = Math.Max(valuePositionMax, valuePositionMax2);
-                    double valuePositionMin3 = Math.Min(valuePositionMin, valuePositionMin2);
                     if (position.X + locationX > valuePositionMax3) {
                         return;
                     }

@@ -58,7 +58,6 @@ namespace CyleMex.Blackbox.ViewModel
             this.Source = source;
             this.Level = level;
             this.Edge = edge;
-            this.Visiable = true;
             this.Visiable = visiable;
             this.SourceRemark = sourceRemark;
             this.EdgeRemark = edgeRemark;
