@@ -108,13 +108,13 @@ namespace CyleMex.OscilloScope
             switch (Keyboard.Modifiers)
             {
                 case ModifierKeys.Control:
-                    main.ScrollAnalogRange(e.Delta / 120);
+                    main.ScrollAnalogRange(e.Delta / Mouse.MouseWheelDeltaForOneLine);
                     break;
                 case ModifierKeys.Alt:
-                    main.ScrollPointRange(e.Delta / 120);
+                    main.ScrollPointRange(e.Delta / Mouse.MouseWheelDeltaForOneLine);
                     break;
                 case ModifierKeys.Control | ModifierKeys.Shift:
-                    main.ScrollAnalogChannel(e.Delta / 120);
+                    main.ScrollAnalogChannel(e.Delta / Mouse.MouseWheelDeltaForOneLine);
                     break;
             }
         }

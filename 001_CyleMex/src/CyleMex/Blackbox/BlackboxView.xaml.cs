@@ -51,13 +51,13 @@ namespace CyleMex.Blackbox
             switch (Keyboard.Modifiers)
             {
                 case ModifierKeys.Control:
-                    viewModel.ScrollAnalogRange(e.Delta / 120);
+                    viewModel.ScrollAnalogRange(e.Delta / Mouse.MouseWheelDeltaForOneLine);
                     break;
                 case ModifierKeys.Alt:
-                    viewModel.ScrollPointRange(e.Delta / 120);
+                    viewModel.ScrollPointRange(e.Delta / Mouse.MouseWheelDeltaForOneLine);
                     break;
                 case ModifierKeys.Control | ModifierKeys.Shift:
-                    viewModel.ScrollAnalogChannel(e.Delta / 120);
+                    viewModel.ScrollAnalogChannel(e.Delta / Mouse.MouseWheelDeltaForOneLine);
                     break;
             }
         }

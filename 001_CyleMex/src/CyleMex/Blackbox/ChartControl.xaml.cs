@@ -1414,7 +1414,7 @@ namespace CyleMex.Blackbox {
 
         private void VScroll(int delta) {
             double scrollValue = vScroll.Value;
-            scrollValue = delta / 120 * -100 + scrollValue;
+            scrollValue = delta / Mouse.MouseWheelDeltaForOneLine * -100 + scrollValue;
             if (scrollValue > vScroll.Maximum) {
                 scrollValue = vScroll.Maximum;
             } else if (scrollValue < vScroll.Minimum) {
@@ -1425,7 +1425,7 @@ namespace CyleMex.Blackbox {
 
         private void HScroll(int delta) {
             double scrollValue = hScroll.Value;
-            scrollValue = delta / 120 * 100 + scrollValue;
+            scrollValue = delta / Mouse.MouseWheelDeltaForOneLine * 100 + scrollValue;
             if (scrollValue > hScroll.Maximum) {
                 scrollValue = hScroll.Maximum;
             } else if (scrollValue < hScroll.Minimum) {
