@@ -89,20 +89,20 @@ namespace CyleMex.Controls
             // ChangedButton tells them apart.
             if (e.ClickCount == 2)
             {
-                ChartCoordinate dnc = (ChartCoordinate)sender;
+                ChartCoordinate coordinate = (ChartCoordinate)sender;
 
                 MouseButtonEventArgs args = new MouseButtonEventArgs(e.MouseDevice, e.Timestamp, e.ChangedButton, e.StylusDevice);
                 if ((e.RoutedEvent == UIElement.PreviewMouseLeftButtonDownEvent) ||(e.RoutedEvent == UIElement.PreviewMouseRightButtonDownEvent))
                 {
                     args.RoutedEvent = ChartCoordinate.PreviewMouseDoubleClickEvent;
                     args.Source = e.OriginalSource;
-                    dnc.OnPreviewMouseDoubleClick(args);
+                    coordinate.OnPreviewMouseDoubleClick(args);
                 }
                 else
                 {
                     args.RoutedEvent = ChartCoordinate.MouseDoubleClickEvent;
                     args.Source = e.OriginalSource;
-                    dnc.OnMouseDoubleClick(args);
+                    coordinate.OnMouseDoubleClick(args);
                 }
 
                 // Marking the synthesized event handled also stops the original button event.
@@ -668,19 +668,19 @@ namespace CyleMex.Controls
             {
                 double x = i / pointRange * divWidth - pointPositionMin;
 
-                double temp;
+                double value;
                 if (isSigned)
                 {
-                    temp = channel.GetHistoryValue(historyIndex, i);
+                    value = channel.GetHistoryValue(historyIndex, i);
                 }
                 else
                 {
                     // Unsigned display reinterprets the value as uint, so negative stored values
                     // plot as large positives.
-                    temp = (uint)(long)channel.GetHistoryValue(historyIndex, i);
+                    value = (uint)(long)channel.GetHistoryValue(historyIndex, i);
                 }
                 
-                double y = valuePositionMax - (temp + offset) / valueRange * divHeight;
+                double y = valuePositionMax - (value + offset) / valueRange * divHeight;
 
                 // Points still left of the view only update the segment start.
                 if (x < 0.0)

@@ -865,20 +865,20 @@ namespace CyleMex.OscilloScope.Model
             // The cursors may be in either order. For example, t1 = 120 and t2 = 100 gives start
             // 100 and size 20, covering samples 100 to 119.
             var size = Math.Abs(t2 - t1);
-            var vels = new int[size];
-            var ers = new int[size];
-            vel.CopyTo(start, vels, 0, size);
-            err.CopyTo(start, ers, 0, size);
+            var velocities = new int[size];
+            var errors = new int[size];
+            vel.CopyTo(start, velocities, 0, size);
+            err.CopyTo(start, errors, 0, size);
             // Only the magnitude of the error is passed on, so the in-position band given by
             // INPPosition applies on both sides of zero.
-            for (int i = 0; i < ers.Length; i++)
+            for (int i = 0; i < errors.Length; i++)
             {
-                ers[i] = Math.Abs(ers[i]);
+                errors[i] = Math.Abs(errors[i]);
             }
 
             // The result is a count of samples and is turned into time by multiplying by
             // SampleCycle.
-            INPTime = Interop.CalculateINPTime(vels, ers, INPPosition, size) * this.SampleCycle;
+            INPTime = Interop.CalculateINPTime(velocities, errors, INPPosition, size) * this.SampleCycle;
             // A negative result means no in-position point was found between the cursors, and the
             // message asks the user to move the cursors or change the range.
             if (INPTime < 0)

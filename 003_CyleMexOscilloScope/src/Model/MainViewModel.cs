@@ -177,14 +177,14 @@ namespace CyleMex.OscilloScope.Model
             // The tuples are (group key, member). Several tuples with the same key are collected
             // into one list. A repeated member is added again, not merged.
             this.axisGroups = new Dictionary<int, List<int>>();
-            foreach (var t in groups)
+            foreach (var group in groups)
             {
-                if (axisGroups.ContainsKey(t.Item1))
-                    axisGroups[t.Item1].Add(t.Item2);
+                if (axisGroups.ContainsKey(group.Item1))
+                    axisGroups[group.Item1].Add(group.Item2);
                 else
                 {
-                    axisGroups.Add(t.Item1, new List<int>());
-                    axisGroups[t.Item1].Add(t.Item2);
+                    axisGroups.Add(group.Item1, new List<int>());
+                    axisGroups[group.Item1].Add(group.Item2);
                 }
             }
 
@@ -198,11 +198,11 @@ namespace CyleMex.OscilloScope.Model
             // rating.
             SampleModel = new SampleViewModel(this, supportContinueSample, singleSampleRating);
 
-            axises = new ObservableCollection<AxisViewModel>(Enumerable.Range(1, axisCount).Select(t =>
+            axises = new ObservableCollection<AxisViewModel>(Enumerable.Range(1, axisCount).Select(axis =>
             {
                 // Axis numbers run from 1 to axisCount, and each one takes the colour at its
                 // 0-based position. More than 8 axes would run past axisColors.
-                return new AxisViewModel(t, "#" + this.axisColors[t - 1].ToString("X6"), false);
+                return new AxisViewModel(axis, "#" + this.axisColors[axis - 1].ToString("X6"), false);
             }));
 
 
@@ -1366,19 +1366,19 @@ namespace CyleMex.OscilloScope.Model
             // be removed stays as it is.
             for (Int32 index = SampleHistory.Count - 1; index >= 0; index--)
             {
-                SampleHistoryViewModel his = SampleHistory[index];
-                if (his.Visible)
+                SampleHistoryViewModel history = SampleHistory[index];
+                if (history.Visible)
                 {
                     foreach (AnalogChannelViewModel channel in AnalogChannels)
                     {
                         // Both point sets of the history entry, true and false, are removed for
                         // every analog channel.
-                        Chart.RemovePoints(channel.Index, his.Index, true);
-                        Chart.RemovePoints(channel.Index, his.Index, false);
+                        Chart.RemovePoints(channel.Index, history.Index, true);
+                        Chart.RemovePoints(channel.Index, history.Index, false);
                     }
 
-                    Chart.RemoveHistoryVisiable(his.Index);
-                    SampleHistory.Remove(his);
+                    Chart.RemoveHistoryVisiable(history.Index);
+                    SampleHistory.Remove(history);
                 }
             }
             // History indices are renumbered to 0..Count-1 after deletion. The chart is addressed
@@ -1455,11 +1455,11 @@ namespace CyleMex.OscilloScope.Model
             SampleModel.SelectedSampleRating = 1;
 
             // The mode with value 0 is chosen. If none exists, the current mode is kept.
-            foreach (TriggerMode tm in TriggerSetup.TriggerModes)
+            foreach (TriggerMode mode in TriggerSetup.TriggerModes)
             {
-                if (tm.Value == 0)
+                if (mode.Value == 0)
                 {
-                    TriggerSetup.SelectedTriggerMode = tm;
+                    TriggerSetup.SelectedTriggerMode = mode;
                     break;
                 }
             }
@@ -1548,26 +1548,26 @@ namespace CyleMex.OscilloScope.Model
         }
         private void SetAnalogChannelFunction(AnalogChannelViewModel vm, Int32 functionNumber)
         {
-            foreach (AnalogChannelFunction t in vm.ChannelFunctions)
+            foreach (AnalogChannelFunction function in vm.ChannelFunctions)
             {
                 // Only the first function with a matching number is taken. With no match, the
                 // selection stays as it is.
-                if (t.Number == functionNumber)
+                if (function.Number == functionNumber)
                 {
-                    vm.SelectedChannelFunction = t;
+                    vm.SelectedChannelFunction = function;
                     return;
                 }
             }
         }
         private void SetDigitalChannelFunction(DigitalChannelViewModel vm, Int32 functionNumber)
         {
-            foreach (DigitalChannelFunction t in vm.ChannelFunctions)
+            foreach (DigitalChannelFunction function in vm.ChannelFunctions)
             {
                 // Only the first match is used. Without a match, the previous function remains
                 // selected.
-                if (t.Number == functionNumber)
+                if (function.Number == functionNumber)
                 {
-                    vm.SelectedChannelFunction = t;
+                    vm.SelectedChannelFunction = function;
                     return;
                 }
             }
@@ -1592,11 +1592,11 @@ namespace CyleMex.OscilloScope.Model
             // The flag is read once, so the loop assigns that snapshot.
             if (!overlap)
             {
-                foreach (SampleHistoryViewModel shvm in SampleHistory)
+                foreach (SampleHistoryViewModel history in SampleHistory)
                 {
                     // When overlap is turned off, every entry is hidden, then only entry 0 is
                     // shown again. Turning overlap on changes no visibility.
-                    shvm.Visible = overlap;
+                    history.Visible = overlap;
                 }
                 // An empty history is left empty. The chart is still refreshed.
                 if (SampleHistory.Count > 0)
@@ -1708,12 +1708,12 @@ namespace CyleMex.OscilloScope.Model
             // The hex text is parsed as an Int32 and split into little-endian bytes, so byte 0 is
             // blue, byte 1 green and byte 2 red. For example "#FF9900" gives the bytes 00 99 FF
             // 00, which become R=FF, G=99, B=00. The top byte is ignored.
-            Byte[] imageBit = System.BitConverter.GetBytes(System.Convert.ToInt32(color.TrimStart(new char[] { '#' }), 16));
-            if (imageBit.Length < 3)
+            Byte[] colorBytes = System.BitConverter.GetBytes(System.Convert.ToInt32(color.TrimStart(new char[] { '#' }), 16));
+            if (colorBytes.Length < 3)
             {
                 return System.Windows.Media.Brushes.Black;
             }
-            return new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(imageBit[2], imageBit[1], imageBit[0]));
+            return new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(colorBytes[2], colorBytes[1], colorBytes[0]));
         }
         #endregion
         public IEnumerable<AnalogChannelFunction> GetGroupFunctions(int axisIndex)

@@ -17,10 +17,10 @@ namespace CyleMex.Blackbox.ViewModel
     public class BlackboxViewModel : INotifyPropertyChanged
     {
         /// <summary>
-        /// Channel colours are taken by channel position, so channel i gets brushCache[i] and the
+        /// Channel colours are taken by channel position, so channel i gets channelColors[i] and the
         /// channel counts must stay within these eight entries.
         /// </summary>
-        Color[] brushCache = {
+        Color[] channelColors = {
                                  Color.FromRgb(231,  76,  60),
                                  Color.FromRgb(142,  68, 173),
                                  Color.FromRgb( 52, 152, 219),
@@ -203,7 +203,7 @@ namespace CyleMex.Blackbox.ViewModel
                     null,
                     50,
                     0,
-                    new SolidColorBrush(brushCache[i]),
+                    new SolidColorBrush(channelColors[i]),
                     true
                     ));
 
@@ -220,7 +220,7 @@ namespace CyleMex.Blackbox.ViewModel
                     null,
                     1.6,
                     (digitalChannelCount - i - 1) * 1.6,
-                    new SolidColorBrush(brushCache[i]),
+                    new SolidColorBrush(channelColors[i]),
                     false
                     ));
             }
@@ -493,14 +493,14 @@ namespace CyleMex.Blackbox.ViewModel
         string GetStringWithUnit(double rangePoint, double sampleRating)
         {
 
-            double readyTimeValue = rangePoint * sampleRating;
+            double timeRange = rangePoint * sampleRating;
 
-            if (readyTimeValue < 1000)
+            if (timeRange < 1000)
             {
-                return string.Format("{0}ms", readyTimeValue);
+                return string.Format("{0}ms", timeRange);
             }
 
-            return string.Format("{0}s", readyTimeValue / 1000);
+            return string.Format("{0}s", timeRange / 1000);
 
         }
 
