@@ -10,7 +10,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Collections.Specialized;
 using System.Windows.Threading;
-using System.Windows.Forms;
 
 
 namespace CyleMex.OscilloScope.Model
